@@ -23,7 +23,7 @@ namespace AForge.Imaging.Filters
 
         public void ApplyInPlace(BitmapData imageData)
         {
-            int[] pixels = Imaging.Pixels.Read(imageData);
+            int[] pixels = Pixels.Read(imageData);
             for (int i = 0; i < pixels.Length; i++)
             {
                 var c = Color.FromArgb(pixels[i]);
@@ -33,7 +33,7 @@ namespace AForge.Imaging.Filters
                     pixels[i] = Black;
                 }
             }
-            Imaging.Pixels.Write(imageData, pixels);
+            Pixels.Write(imageData, pixels);
         }
     }
 
@@ -56,7 +56,7 @@ namespace AForge.Imaging.Filters
         {
             int width = image.Width;
             int height = image.Height;
-            double[] smooth = Smooth(Imaging.Pixels.Grey(Imaging.Pixels.Read(image)), width, height);
+            double[] smooth = Smooth(Pixels.Grey(Pixels.Read(image)), width, height);
 
             var magnitude = new double[width * height];
             var offset = new int[width * height];
@@ -124,7 +124,7 @@ namespace AForge.Imaging.Filters
             {
                 pixels[i] = edges[i] == Strong ? white : black;
             }
-            Imaging.Pixels.Write(image, pixels);
+            Pixels.Write(image, pixels);
         }
 
         /// <summary>
