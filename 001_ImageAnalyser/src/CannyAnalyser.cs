@@ -15,21 +15,24 @@ namespace ImageAnalyser
             using (var image = ImageConverter.ToBitmap(new FormatConvertedBitmap(source, System.Windows.Media.PixelFormats.Gray8, null, 1)))
             {
                 //获取图像的宽高
-                var bitmap = new Bitmap(image.Width, image.Height);
+                using (var bitmap = new Bitmap(image.Width, image.Height))
                 //创建一个新的画笔
-                var photoGraphics = Graphics.FromImage(bitmap);
-                photoGraphics.DrawImage(image, 0, 0);
-                //设置笔刷
-                var brush = new SolidBrush(Color.Red);
-                //设置画笔
-                var pen = new Pen(brush);
+                using (var photoGraphics = Graphics.FromImage(bitmap))
+                {
+                    photoGraphics.DrawImage(image, 0, 0);
+                    //设置笔刷
+                    using (var brush = new SolidBrush(Color.Red))
+                    //设置画笔
+                    using (var pen = new Pen(brush))
+                    {
+                        var detector = new CannyEdgeDetector();
+                        // The detector writes its edges into the grey image itself; that image is what
+                        // gets returned.
+                        detector.ApplyInPlace(image);
 
-                var detector = new CannyEdgeDetector();
-                // The detector writes its edges into the grey image itself; that image is what
-                // gets returned.
-                detector.ApplyInPlace(image);
-
-                return ImageConverter.ToBitmapSource(image);
+                        return ImageConverter.ToBitmapSource(image);
+                    }
+                }
             }
         }
     }

@@ -90,7 +90,8 @@ namespace ImageAnalyser
 
 
         /// <summary>
-        /// Renders the source at its pixel size and writes the text at the given position in
+        /// Renders the source at its size in device-independent units, which the output's pixels
+        /// cover exactly at the source's DPI, and writes the text at the given position in
         /// device-independent units; the output keeps the source's size and DPI.
         /// </summary>
         public static BitmapSource WriteTextToBitmapSource(System.Windows.Media.Imaging.BitmapSource bitmap, System.Windows.Media.FormattedText text, Point position)
@@ -98,7 +99,7 @@ namespace ImageAnalyser
             DrawingVisual visual = new DrawingVisual();
             using (var dc = visual.RenderOpen())
             {
-                dc.DrawImage(bitmap, new Rect(0, 0, bitmap.PixelWidth, bitmap.PixelHeight));
+                dc.DrawImage(bitmap, new Rect(0, 0, bitmap.Width, bitmap.Height));
                 dc.DrawText(text, position);
             }
 

@@ -66,8 +66,21 @@ namespace MediaImagingReader
 			catch (ArgumentException)
 			{
 				//It's possible that the requested coordinates are out of range.
-				//When this occurs, send it back uninitialized, i.e. transparent
-				return new Bitmap((int)width, (int)height);
+				//When this occurs, the part inside the image is copied to its place and the rest is
+				//sent back uninitialized, i.e. transparent
+				var region = new Bitmap((int)width, (int)height);
+				var inside = Rectangle.Intersect(new Rectangle((int)x, (int)y, (int)width, (int)height),
+					new Rectangle(0, 0, _sourceImage.PixelWidth, _sourceImage.PixelHeight));
+				if (!inside.IsEmpty)
+				{
+					using (var part = ReadRegion(inside.X, inside.Y, inside.Width, inside.Height, level))
+					using (var graphics = Graphics.FromImage(region))
+					{
+						graphics.CompositingMode = System.Drawing.Drawing2D.CompositingMode.SourceCopy;
+						graphics.DrawImage(part, new Rectangle(inside.X - (int)x, inside.Y - (int)y, inside.Width, inside.Height));
+					}
+				}
+				return region;
 			}
 
 			var frame = BitmapFrame.Create(crop);
