@@ -1,5 +1,5 @@
 // Replaces the AForge.NET filters, which no package registry here serves: only the members that
-// the analysers in 001_ImageAnalyser call, written from those callers.
+// the analysers in ImageAnalyser call, written from those callers.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,5 +1,5 @@
 // Replaces the AForge.NET corner detector and blob counter, which no package registry here
-// serves: only the members that the analysers in 001_ImageAnalyser call, written from those
+// serves: only the members that the analysers in ImageAnalyser call, written from those
 // callers.
 using System;
 using System.Collections.Generic;
