@@ -39,7 +39,7 @@ namespace ImageAnalyser
                 // over it sit on the filtered image rather than the source.
                 colorFilter.ApplyInPlace(data);
 
-                // locat blobs
+                // locate blobs
                 BlobCounter blobCounter = new BlobCounter();
 
                 blobCounter.FilterBlobs = true;
@@ -54,10 +54,10 @@ namespace ImageAnalyser
                 SimpleShapeChecker shapeChecker = new SimpleShapeChecker();
                 var graphics = Graphics.FromImage(image);
 
-                Pen circlePen = new Pen(Color.Red, 2);
-                Pen quadPen = new Pen(Color.Yellow, 2);
-                Pen trianglePen = new Pen(Color.Green, 2);
-                Pen greenPen = new Pen(Color.Blue, 2);
+                Pen otherShapePen = new Pen(Color.Red, 2);
+                Pen circlePen = new Pen(Color.Yellow, 2);
+                Pen rectanglePen = new Pen(Color.Green, 2);
+                Pen quadrilateralPen = new Pen(Color.Blue, 2);
 
                 // blobs processing
                 for (int i = 0, n = blobs.Length; i < n; i++)
@@ -70,11 +70,9 @@ namespace ImageAnalyser
                     // is circle ?
                     if (shapeChecker.IsCircle(edgePoints, out center, out radius))
                     {
-                        // Circles are drawn with the yellow pen held in quadPen; the pen names do
-                        // not match their colours.
-                        graphics.DrawEllipse(quadPen,
-                            (float)(center.X - radius), (float)(center.Y - radius),
-                            (float)(radius * 2), (float)(radius * 2));
+                        graphics.DrawEllipse(circlePen,
+                            center.X - radius, center.Y - radius,
+                            radius * 2, radius * 2);
                     }
                     else
                     {
@@ -89,11 +87,11 @@ namespace ImageAnalyser
                             // triangle subtype in blue.
                             if (subType == PolygonSubType.Rectangle)
                             {
-                                graphics.DrawPolygon(trianglePen, ToPointsArray(corners));
+                                graphics.DrawPolygon(rectanglePen, ToPointsArray(corners));
                             }
                             else
                             {
-                                graphics.DrawPolygon(greenPen, ToPointsArray(corners));
+                                graphics.DrawPolygon(quadrilateralPen, ToPointsArray(corners));
                             }
                         }
                         else
@@ -103,17 +101,17 @@ namespace ImageAnalyser
 
                             // Shapes that are neither a circle nor a quadrilateral get their
                             // fitted corners outlined in red.
-                            graphics.DrawPolygon(circlePen, ToPointsArray(corners));
+                            graphics.DrawPolygon(otherShapePen, ToPointsArray(corners));
                         }
                     }
                 }
 
                 // The pens and the graphics are disposed before the bitmap is converted, so all
                 // drawing is finished by then.
+                otherShapePen.Dispose();
+                rectanglePen.Dispose();
+                quadrilateralPen.Dispose();
                 circlePen.Dispose();
-                trianglePen.Dispose();
-                greenPen.Dispose();
-                quadPen.Dispose();
                 graphics.Dispose();
                
                 return ImageConverter.ToBitmapSource(image);
