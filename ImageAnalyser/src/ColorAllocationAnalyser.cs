@@ -26,12 +26,12 @@ namespace ImageAnalyser
 
                 // Share of coloured pixels over all pixels, e.g. 2,500 coloured of 10,000 gives
                 // 0.25, shown as 25.00.
-                double d = (double) colorPixel/(image.Width*image.Height);
-                d *= 100;
+                double percentage = (double) colorPixel/(image.Width*image.Height);
+                percentage *= 100;
 
                 //在图像上绘制文字
                 var text = new FormattedText(
-                    "Extracted Area Allocation: " + d.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + " %",
+                    "Extracted Area Allocation: " + percentage.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + " %",
                     System.Globalization.CultureInfo.CurrentCulture,
                     FlowDirection.LeftToRight,
                     new Typeface("Klavika"),
@@ -39,9 +39,7 @@ namespace ImageAnalyser
                     System.Windows.Media.Brushes.Red);
                 // The label is drawn onto the original source, not the converted bitmap, so the
                 // input pixels come back unchanged apart from the text.
-                var b = WriteTextToBitmapSource(source, text, new Point(50,50));
-
-                return b;
+                return WriteTextToBitmapSource(source, text, new Point(50,50));
             }
 
         }
@@ -77,24 +75,19 @@ namespace ImageAnalyser
                             continue;
                         }
                     }
-                    
-                        grayPixel += 1;
-                    
+                    grayPixel += 1;
                 }
 
                 clone.UnlockBits(bits);
             }
         }
 
-
-
-
         /// <summary>
         /// Renders the source at its size in device-independent units, which the output's pixels
         /// cover exactly at the source's DPI, and writes the text at the given position in
         /// device-independent units; the output keeps the source's size and DPI.
         /// </summary>
-        public static BitmapSource WriteTextToBitmapSource(System.Windows.Media.Imaging.BitmapSource bitmap, System.Windows.Media.FormattedText text, Point position)
+        public static BitmapSource WriteTextToBitmapSource(BitmapSource bitmap, FormattedText text, Point position)
         {
             DrawingVisual visual = new DrawingVisual();
             using (var dc = visual.RenderOpen())
