@@ -85,8 +85,7 @@ namespace MediaImagingReader
 
 			var frame = BitmapFrame.Create(crop);
 			frame.Freeze();
-			var result = TouchMicroscopyCoreUtils.Imaging.ImageConverter.ToBitmap(frame); //The only reliable conversion to Bitmap format.
-			return result;
+			return TouchMicroscopyCoreUtils.Imaging.ImageConverter.ToBitmap(frame); //The only reliable conversion to Bitmap format.
 		}
 
 		public Bitmap ReadAssociatedImage(string name)
